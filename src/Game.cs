@@ -19,6 +19,12 @@ public class Game : MonoBehaviour
     public IReadOnlyList<Element> HistoryElements => _historyElements;
     public IReadOnlyList<Relation> HistoryRelations => _historyRelations;
     public bool GoalReached => _goalReached;
+
+    private void Awake()
+    {
+        _currentElementOut.Value = _missionIn.Value.StartingElement;
+    }
+
     /// <summary>
     /// A move is allowed only along a traversable direction out of the current element, over a
     /// relation not used yet, into an element not yet in the history.
@@ -46,6 +52,31 @@ public class Game : MonoBehaviour
             return false;
 
         return true;
+    }
+
+    /// <summary>
+    /// Moves over a traversable relation only; in Challenge mode the target counts only when the
+    /// mission's challenge passes.
+    /// </summary>
+    public void Move(Relation rel)
+    {
+        if (!IsRelationTraversable(rel))
+            return;
+
+        _historyElements.Add(_currentElementOut.Value);
+        _historyRelations.Add(rel);
+        _currentElementOut.Value = rel.From == _currentElementOut.Value ? rel.To : rel.From;
+
+        _goalReached = _currentElementOut.Value == _gameTargetElement
+            && (_modeIn.Value != (int)LTProgress.Mode.Challenge || _missionIn.Value.ValidateChallege(_historyElements, _historyRelations));
+    }
+
+    public void StepBack()
+    {
+        _currentElementOut.Value = _historyElements[_historyElements.Count - 1];
+        _historyElements.RemoveAt(_historyElements.Count - 1);
+        _historyRelations.RemoveAt(_historyRelations.Count - 1);
+        _goalReached = false;
     }
 
     public void End()

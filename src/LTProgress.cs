@@ -10,6 +10,11 @@ public class LTProgress : MonoBehaviour
 
     [SerializeField] private LTProgressAtom _registerTo;
 
+    private void Awake()
+    {
+        _registerTo.Value = this;
+    }
+
     /// <summary>
     /// Returns null when no score was ever saved for this mission and mode.
     /// </summary>

@@ -24,11 +24,28 @@ public partial class Menu : MonoBehaviour
     public bool GameRunning => _gameRunning;
     public IReadOnlyList<Mission> Missions => _missions;
 
+    private void Awake()
+    {
+        _registerToAtom.Value = this;
+    }
+
     private void Start()
     {
         // First launch goes straight into the configured mission in normal mode.
         if (_progress.SkipToFirstMission())
             StartGame(_firstGameLaunchMission, LTProgress.Mode.Normal);
+    }
+
+    public void StartGame(Mission mission, LTProgress.Mode mode)
+    {
+        _missionOut.Value = mission;
+        _modeOut.Value = (int)mode;
+        _runningMission = mission;
+        _runningMode = mode;
+
+        SceneManager.LoadSceneAsync(_scene.SceneName, LoadSceneMode.Additive);
+
+        _gameRunning = true;
     }
 
     /// <summary>
