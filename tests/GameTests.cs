@@ -145,10 +145,9 @@ public class GameTests
     {
         Launch();
         Click("Road to the castle");
-        Assert.Contains("<connection> | Walk to | icon RGBA(0.200, 0.600, 0.200, 1.000) | Forest" + Environment.NewLine, Screen);
-
         Click("Forest");
         Assert.Contains("Walk back to | icon RGBA(0.200, 0.600, 0.200, 1.000) | Village (disabled)", Screen);
+        Assert.Contains("<connection> | Walk to | icon RGBA(0.800, 0.400, 0.100, 1.000) | Hermit" + Environment.NewLine, Screen);
         Assert.Contains("Drift down to | icon RGBA(0.200, 0.600, 0.200, 1.000) | Mill" + Environment.NewLine, Screen);
         Assert.Contains("<history-title> Village", Screen);
 
