@@ -16,6 +16,9 @@ namespace Utils
             if (shouldDisplay == _displayed)
                 return;
 
+            // A disabled document has no root element: it is enabled before the style is set.
+            if (shouldDisplay)
+                panel.enabled = true;
             panel.rootVisualElement.style.display = shouldDisplay ? DisplayStyle.Flex : DisplayStyle.None;
             panel.enabled = shouldDisplay;
             // Requires an EventSystem on the same object as the panel; it is toggled with the

@@ -90,14 +90,15 @@ namespace UnityEngine.UIElements
     }
 
     /// <summary>
-    /// visualTreeAsset is the path of the UXML file, from the program's folder.
+    /// visualTreeAsset is the path of the UXML file, from the program's folder. A disabled document
+    /// has no root element, as in Unity; the stand-in keeps its tree for when it is enabled again.
     /// </summary>
     public class UIDocument : MonoBehaviour
     {
         public string visualTreeAsset;
         private VisualElement _root;
 
-        public VisualElement rootVisualElement => _root ??= Build(XElement.Load(Path.Combine(AppContext.BaseDirectory, visualTreeAsset)));
+        public VisualElement rootVisualElement => !enabled ? null : _root ??= Build(XElement.Load(Path.Combine(AppContext.BaseDirectory, visualTreeAsset)));
 
         private static VisualElement Build(XElement uxml)
         {
