@@ -68,7 +68,7 @@ public class Game : MonoBehaviour
         _currentElementOut.Value = rel.From == _currentElementOut.Value ? rel.To : rel.From;
 
         _goalReached = _currentElementOut.Value == _gameTargetElement
-            && (_modeIn.Value != (int)LTProgress.Mode.Challenge || _missionIn.Value.ValidateChallege(_historyElements, _historyRelations));
+            && (_modeIn.Value != (int)LTProgress.Mode.Challenge || _missionIn.Value.ValidateChallenge(_historyElements, _historyRelations));
     }
 
     public void StepBack()

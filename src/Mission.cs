@@ -20,7 +20,7 @@ public class Mission : ScriptableObject
     /// Challenge passes unless a required element is set and absent from the visited elements; the
     /// relation history is not checked here.
     /// </summary>
-    public virtual bool ValidateChallege(IReadOnlyCollection<Element> elementHistory, IReadOnlyCollection<Relation> relationHistory)
+    public virtual bool ValidateChallenge(IReadOnlyCollection<Element> elementHistory, IReadOnlyCollection<Relation> relationHistory)
     {
         if (_challengeMustContainElement != null && !elementHistory.Contains(_challengeMustContainElement))
             return false;
