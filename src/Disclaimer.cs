@@ -21,7 +21,7 @@ public class Disclaimer : GUIBehaviour
     private void Start()
     {
         _confirmButton = panel.rootVisualElement.Find<Label>("disclaimer-confirm");
-        _confirmButton.OnEvent<MouseUpEvent>((element, o, arg3, arg4) => StartGame()).SetEnabled(false);
+        _confirmButton.OnEvent<MouseUpEvent>((_, __, ___, ____) => StartGame()).SetEnabled(false);
     }
 
     private void StartGame()

@@ -49,7 +49,7 @@ public class GameGUI : GUIBehaviour
         _endgameScreen = panel.rootVisualElement.Find("game-end");
 
         _backButton = panel.rootVisualElement.Find("back-button")
-            .OnEvent<MouseUpEvent>((image, o, arg3, arg4) => _game.StepBack());
+            .OnEvent<MouseUpEvent>((_, __, ___, ____) => _game.StepBack());
 
         _connections = panel.rootVisualElement.Find("connections-bar").SelectAll<VisualElement>().Bind<Relation>(new Relation[0]);
         _history = panel.rootVisualElement.Find("history-bar").SelectAll<VisualElement>().Bind<Element>(new Element[0]);
@@ -97,7 +97,7 @@ public class GameGUI : GUIBehaviour
         _description.Label(_currentElement.Value.Description);
         _tooltip.Label(_currentElement.Value.Type.IngameName);
         // Challenge text is empty in normal mode.
-        _challenge.Label((label, o) =>  _modeIn.Value == (int)LTProgress.Mode.Challenge ? "Challenge: " + _missionIn.Value.ChallengeText : "");
+        _challenge.Label((label, _) => _modeIn.Value == (int)LTProgress.Mode.Challenge ? "Challenge: " + _missionIn.Value.ChallengeText : "");
 
         // Rebinds every frame so the buttons follow the current element's relations; disabled
         // buttons stay visible.
@@ -114,7 +114,7 @@ public class GameGUI : GUIBehaviour
             .Label((label, relation) => relation.From == _currentElement.Value ? relation.Type.ForwardDesc : relation.Type.BackwardsDesc);
         _connections
             .ForwardSingleData<Image>("icon", "relation-icon")
-            .Texture((label, relation) => relation.From == _currentElement.Value ? relation.To.Type.Icon : relation.From.Type.Icon)
+            .Texture((image, relation) => relation.From == _currentElement.Value ? relation.To.Type.Icon : relation.From.Type.Icon)
             .Call((image, relation, _) => image.tintColor = relation.From == _currentElement.Value ? relation.To.Type.Color : relation.From.Type.Color);
         _connections
             .ForwardSingleData<Label>("element", "relation-target")
