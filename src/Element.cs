@@ -4,11 +4,11 @@ using UnityEngine;
 [CreateAssetMenu]
 public class Element : ScriptableObject
 {
+    [SerializeField] private ElementType _type;
+    [Multiline][SerializeField] private string _description = "";
     /// <summary>
     /// Adjacency is built at runtime by Relation.OnEnable; it is not serialized.
     /// </summary>
-    [SerializeField] private ElementType _type;
-    [Multiline][SerializeField] private string _description = "";
     private HashSet<Relation> _relations = new HashSet<Relation>();
 
     public IReadOnlyCollection<Relation> Relations => _relations;

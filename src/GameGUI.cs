@@ -136,7 +136,7 @@ public class GameGUI : GUIBehaviour
         // Back is hidden when there is nothing to step back to.
         _backButton.SetVisibleAndEnabled(_game.HistoryElements.Count > 0);
 
-        // Overlay priority matches OverlayConfirm: tutorial, then intro, then victory.
+        // The tutorial or the intro (never both at once), else the victory.
         _overlay.SetVisibleAndEnabled(_tutorialActive || _introActive || _game.GoalReached);
         if (_tutorialActive)
         {
